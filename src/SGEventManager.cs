@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class SGEventManager : Singleton<SGEventManager>
+{
+    //事件委托
+    public delegate void EventDelegate(object[] arg);
+    //事件列表
+    private EventDelegate[] eventDelegateDic = new EventDelegate[3];
+    
+    private void Start()
+    {
+        DontDestroyOnLoad(this);
+    }
+    //增加事件
+    public void AddEvent(EventEnum eventName, EventDelegate listener)
+    {
+        eventDelegateDic[(int)eventName] += listener;
+    }
+    //删除事件
+    public void RemoveEvent(EventEnum eventName, EventDelegate listener)
+    {
+        eventDelegateDic[(int)eventName] -= listener;
+    }
+    //触发事件
+    public void TriggerEvent(EventEnum eventName)
+    {
+        // A null argument passes a null array, so listeners get arg == null, not an empty array.
+        TriggerEvent(eventName,null);
+    }
+    public void TriggerEvent(EventEnum eventName, params object[] args)
+    {
+        if(eventDelegateDic[(int)eventName] != null)
+        {
+            // An exception from any listener is swallowed here, and the listeners after it in the
+            // chain do not run.
+            try
+            {
+                eventDelegateDic[(int)eventName](args);
+            }
+            catch
+            {
+            }
+        }
+    }
+}
