@@ -108,6 +108,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        internal bool running => !destroyed && gameObject.activeInHierarchy;
 
         public void Invoke(string methodName, float time) => EngineLoop.Schedule(time, () => Call(methodName), this);
 
@@ -140,13 +141,13 @@ namespace UnityEngine
             List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started))
             {
-                if (b.destroyed || !b.gameObject.activeInHierarchy) continue;
+                if (!b.running) continue;
                 b.started = true;
                 b.Call("Start");
             }
-            foreach (MonoBehaviour b in behaviours)
+            foreach (MonoBehaviour b in behaviours.Where(b => b.running))
             {
-                if (!b.destroyed && b.gameObject.activeInHierarchy) b.Call("Update");
+                b.Call("Update");
             }
             foreach (var timer in timers.Where(t => t.due <= time).OrderBy(t => t.due).ToList())
             {
