@@ -31,14 +31,18 @@ public class SGEventManager : Singleton<SGEventManager>
     {
         if(eventDelegateDic[(int)eventName] != null)
         {
-            // An exception from any listener is swallowed here, and the listeners after it in the
-            // chain do not run.
-            try
+            // Each listener runs on its own: one that throws is logged, and the listeners after it
+            // in the chain still run.
+            foreach (EventDelegate listener in eventDelegateDic[(int)eventName].GetInvocationList())
             {
-                eventDelegateDic[(int)eventName](args);
-            }
-            catch
-            {
+                try
+                {
+                    listener(args);
+                }
+                catch (System.Exception e)
+                {
+                    Debug.LogError(e);
+                }
             }
         }
     }

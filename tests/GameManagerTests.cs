@@ -136,7 +136,7 @@ public class GameManagerTests : SceneTest {
     }
 
     [Fact]
-    public void EventBusDeliversUntilRemovedAndSwallowsAThrow() {
+    public void EventBusDeliversUntilRemovedAndPastAThrow() {
         SGEventManager bus = SGEventManager.Instance;
         List<object[]> got = new List<object[]>();
         SGEventManager.EventDelegate listener = args => got.Add(args);
@@ -149,6 +149,6 @@ public class GameManagerTests : SceneTest {
         bus.AddEvent(EventEnum.COIN_CHANGE, args => throw new InvalidOperationException());
         bus.AddEvent(EventEnum.COIN_CHANGE, listener);
         bus.TriggerEvent(EventEnum.COIN_CHANGE, 2);
-        Assert.Equal(2, got.Count);
+        Assert.Equal(new object[] { 2 }, got[2]);
     }
 }
