@@ -27,7 +27,7 @@ public partial class BattleResultUI : MonoBehaviour {
         rewardTipText = transform.Find("RewardTip/BG/Tip").GetComponent<Text>();
         // rewardTipRoot is declared in another part of this partial class.
         rewardTipRoot = transform.Find("RewardTip").gameObject;
-        rewardTipRoot.gameObject.SetActive(false);
+        rewardTipRoot.SetActive(false);
 
         okBtn.onClick.RemoveAllListeners();
         okBtn.onClick.AddListener(delegate () {
