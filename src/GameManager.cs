@@ -37,7 +37,7 @@ public partial class GameManager : Singleton<GameManager> {
     }
 
     void Start () {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep; //永不休眠
+        Screen.sleepTimeout = SleepTimeout.NeverSleep; //永不休眠
 
         // Dictionary.Add throws on a duplicate key, so the table is emptied before it is refilled.
         restrainDic.Clear();
