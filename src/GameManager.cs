@@ -21,7 +21,7 @@ public partial class GameManager : Singleton<GameManager> {
     public Color UNIT_TAG_COLOR2 = new Color(0f, 165f / 255f, 112f / 255f);
     public Color UNIT_TAG_COLOR3 = new Color(185f / 255f, 51f / 255f, 56f / 255f);
     public Color UNIT_TAG_COLOR4 = Color.cyan;
-    public Color UNIT_TAG_COLOR5 = new Color(1f, 0f, 1f);
+    public Color UNIT_TAG_COLOR5 = Color.magenta;
     public Color UNIT_TAG_COLOR6 = Color.green;
     public Color UNIT_TAG_COLOR7 = Color.red;
     public Color UNIT_TAG_COLOR8 = new Color(0.5f, 0.5f, 1f);

@@ -209,6 +209,7 @@ namespace UnityEngine
         public static Color cyan => new Color(0f, 1f, 1f);
         public static Color green => new Color(0f, 1f, 0f);
         public static Color red => new Color(1f, 0f, 0f);
+        public static Color magenta => new Color(1f, 0f, 1f);
     }
 
     public class Sprite : Object { }
