@@ -5,7 +5,7 @@ public class SGEventManager : Singleton<SGEventManager>
     //事件委托
     public delegate void EventDelegate(object[] arg);
     //事件列表
-    private EventDelegate[] eventDelegateDic = new EventDelegate[3];
+    private EventDelegate[] eventDelegates = new EventDelegate[3];
     
     private void Start()
     {
@@ -14,12 +14,12 @@ public class SGEventManager : Singleton<SGEventManager>
     //增加事件
     public void AddEvent(EventEnum eventName, EventDelegate listener)
     {
-        eventDelegateDic[(int)eventName] += listener;
+        eventDelegates[(int)eventName] += listener;
     }
     //删除事件
     public void RemoveEvent(EventEnum eventName, EventDelegate listener)
     {
-        eventDelegateDic[(int)eventName] -= listener;
+        eventDelegates[(int)eventName] -= listener;
     }
     //触发事件
     public void TriggerEvent(EventEnum eventName)
@@ -29,11 +29,11 @@ public class SGEventManager : Singleton<SGEventManager>
     }
     public void TriggerEvent(EventEnum eventName, params object[] args)
     {
-        if(eventDelegateDic[(int)eventName] != null)
+        if(eventDelegates[(int)eventName] != null)
         {
             // Each listener runs on its own: one that throws is logged, and the listeners after it
             // in the chain still run.
-            foreach (EventDelegate listener in eventDelegateDic[(int)eventName].GetInvocationList())
+            foreach (EventDelegate listener in eventDelegates[(int)eventName].GetInvocationList())
             {
                 try
                 {
